@@ -823,7 +823,10 @@ namespace XMLBHYT
                                 Port = ApplicationConfigs.getApplicationConfig("Port"),
                                 RegistrationKey = ApplicationConfigs.getApplicationConfig("RegistrationKey"),
                                 UserId = ApplicationConfigs.getApplicationConfig("UserId"),
-                                Direct = this.direct
+                                Direct = this.direct,
+                                Api115 = ApplicationConfigs.getApplicationConfig("Api115"),
+                                Egw = ApplicationConfigs.getApplicationConfig("Egw"),
+                                Portal = ApplicationConfigs.getApplicationConfig("Portal")
                             }
                             )));
                             MessageBox.Show("Saved");
@@ -861,7 +864,10 @@ namespace XMLBHYT
                                 Port = ApplicationConfigs.getApplicationConfig("Port"),
                                 RegistrationKey = CompressString.LZMACompress(System.Text.Json.JsonSerializer.Serialize(drive)),
                                 UserId = ApplicationConfigs.getApplicationConfig("UserId"),
-                                Direct = this.direct
+                                Direct = this.direct,
+                                Api115 = ApplicationConfigs.getApplicationConfig("Api115"),
+                                Egw = ApplicationConfigs.getApplicationConfig("Egw"),
+                                Portal = ApplicationConfigs.getApplicationConfig("Portal")
                             }
                             )));
                             MessageBox.Show("Saved");

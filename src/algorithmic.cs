@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using XMLBHYT.Resources;
 using XMLBHYT.Check;
 using System.Windows;
-using XMLBHYT.toastr;
 
 namespace XMLBHYT
 {

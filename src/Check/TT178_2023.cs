@@ -32,6 +32,31 @@ namespace XMLBHYT.Check
 
         public string ghiChu { get; set; }
         public string tenBenhVien { get; set; }
+        public string hoTen { get; set; }
+        public string ngaySinh { get; set; }
+        public string gioiTinh { get; set; }
+        public string maDKBD { get; set; }
+        public string maThe { get; set; }
+        public string gtTheTu { get; set; }
+        public string gtTheDen { get; set; }
+        public string maKV { get; set; }
+        public CL_dsLichSuKCB2018[] dsLichSuKCB2018 { get; set; }
+    }
+
+    /// <summary>
+    /// The gateway's 2024 history block; nothing here reads its members.
+    /// </summary>
+    public class CL_KQTraCuuLSTT178
+    {
+    }
+
+    /// <summary>
+    /// One earlier stay of the card holder; ngayVao and ngayRa are yyyyMMddHHmm.
+    /// </summary>
+    public class CL_dsLichSuKCB2018
+    {
+        public string ngayVao { get; set; }
+        public string ngayRa { get; set; }
     }
 
     /// <summary>

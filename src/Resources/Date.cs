@@ -3,12 +3,12 @@ using System.Linq;
 
 namespace XMLBHYT.Resources
 {
-    public class Date
+    public static class Date
     {
         /// <summary>
         /// Reverses slash-separated parts, e.g. "05/03/2024" gives "20240305".
         /// </summary>
-        public static string DateBH(string input)
+        public static string DateBH(this string input)
         {
             string result = "";
             string[] split = input.Split('/');
@@ -37,7 +37,7 @@ namespace XMLBHYT.Resources
         /// Accepts digits only; 14 or more gives seconds, 12 or 13 gives minutes, 8 to 11 gives a
         /// date; extra digits are ignored.
         /// </summary>
-        public static DateTime toDate(string input)
+        public static DateTime toDate(this string input)
         {
             //yyyyMMddHHmmss
             if (Int64.TryParse(input, out long number))

@@ -2,7 +2,7 @@ using System;
 
 namespace XMLBHYT.Resources
 {
-    public class VietnameseString
+    public static class VietnameseString
     {
         static string[] VietnameseSigns = new string[]
         {
@@ -18,7 +18,7 @@ namespace XMLBHYT.Resources
         /// <summary>
         /// Strips Vietnamese diacritics only; other characters pass through unchanged.
         /// </summary>
-        public static string ConvertToVietnameseString(string str)
+        public static string ConvertToVietnameseString(this string str)
         {
             // Row i of the table maps to letter i-1 of "aeouidy", so row order must match that
             // string; uppercase accented letters become lowercase.
