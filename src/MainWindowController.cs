@@ -92,7 +92,7 @@ namespace XMLBHYT
         public String datetovalue { get => _datetovalue; set { SetProperty(ref _datetovalue, value); if (!String.IsNullOrWhiteSpace(value)) { if (Resources.Date.tryConvertDatetime(this.datetovalue, out DateTime dx, "00:00")) { this.dateto = dx.ToString("yyyyMMddHHmm"); } else { this.dateto = ""; } } else { this.dateto = ""; } } }
         public MainWindowController()
         {
-            String info = Api115.Gethtml("http://192.168.20.115:88/xml/version");
+            String info = Api115.Gethtml($"{ApplicationConfigs.getApplicationConfig("Api115")}/xml/version");
             tb_version tb_version = System.Text.Json.JsonSerializer.Deserialize<tb_version>(info);
             if (tb_version.ver != "1.0.0.250923") { MessageBox.Show("Cập nhật bản mới"); Application.Current.Shutdown(); }
             this._timer = new DispatcherTimer();
@@ -1760,12 +1760,12 @@ namespace XMLBHYT
             this.slthehc = new ConcurrentBag<string>();
             this.soluongthuchien = 0;
             RestClient client = new RestClient();
-            RestRequest request = new RestRequest($"http://192.168.20.115:88/xmlfull?khoa={department.departmentid}&datefrom={this.datefrom}&dateto={this.dateto}&sec={sec}");
+            RestRequest request = new RestRequest($"{ApplicationConfigs.getApplicationConfig("Api115")}/xmlfull?khoa={department.departmentid}&datefrom={this.datefrom}&dateto={this.dateto}&sec={sec}");
             MessageBox.Show($"Kiểm tra khoa [{department.departmentid}]-{department.departmentname}");
             RestResponse response = client.Execute(request);
             if (response.Content == null)
             {
-                MessageBox.Show($"Content null http://192.168.20.115:88/xmlfull?khoa={department.departmentid}&datefrom={this.datefrom}&dateto={this.dateto}&sec={sec}");
+                MessageBox.Show($"Content null {ApplicationConfigs.getApplicationConfig("Api115")}/xmlfull?khoa={department.departmentid}&datefrom={this.datefrom}&dateto={this.dateto}&sec={sec}");
                 this.State = StateEnum.Idle;
                 return;
             }

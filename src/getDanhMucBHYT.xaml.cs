@@ -40,7 +40,7 @@ namespace XMLBHYT
         {
             var option = new FirefoxOptions();
             driver = new FirefoxDriver(option);
-            driver.Navigate().GoToUrl("https://203.0.113.10/");
+            driver.Navigate().GoToUrl(ApplicationConfigs.getApplicationConfig("Portal"));
             var eles = driver.FindElements(By.XPath("//*[@id='macskcb']"));
             var userlogin = driver.FindElements(By.XPath("//*[@id='username']"));
             var passlogin = driver.FindElements(By.XPath("//*[@id='password']"));
@@ -216,12 +216,11 @@ namespace XMLBHYT
             long maxthoidiem = tb_thetam.getMaxThoiDiemCap();
             int tru = int.Parse(thang.Text);
             DateTime value = DateTime.Today;
-            // Each pass moves to the first of the month and subtracts a day through AddDays(-Day +
-            // 1); e.g. with 2 from the 15th of March, pass one gives 1 March, pass two keeps 1
-            // March, so only values of 0 or 1 change the date.
+            // The first pass moves to the first of this month and each later pass one month back;
+            // e.g. with 2 from the 15th of March, pass one gives 1 March, pass two 1 February.
             for (int i = 0; i < tru; i++)
             {
-                value = value.AddDays(-value.Day + 1);
+                value = value.AddDays(-value.Day + 1).AddMonths(i > 0 ? -1 : 0);
             }
             maxthoidiem = Math.Min(maxthoidiem, long.Parse(value.ToString("yyyyMMddHHmmss")));
             while (true)

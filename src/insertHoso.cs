@@ -1,3 +1,5 @@
+using Dapper;
+using Npgsql;
 using System.Linq;
 using System.Windows;
 
@@ -1266,7 +1268,11 @@ SELECT keyid,@xml1tonghopma_lk, @xml1tonghopstt, @xml1tonghopma_bn, @xml1tonghop
 
             if (multitheard)
             {
-
+                // Parallel callers each open a connection of their own rather than sharing
+                // dcxml.connectDB.
+                using var connection = new NpgsqlConnection(dcxml.connectString);
+                var rs = connection.Query<long>(query, hoso).ToArray();
+                if (rs.Any()) return rs.First();
             }
             else
             {
@@ -1286,8 +1292,7 @@ SELECT keyid,@xml1tonghopma_lk, @xml1tonghopstt, @xml1tonghopma_bn, @xml1tonghop
                     }
                 }
             }
-            // 0 is the result for every unsuccessful path, including the multitheard branch.
-            // Callers must treat 0 as "not stored".
+            // 0 is the result for every unsuccessful path. Callers must treat 0 as "not stored".
             return 0;
         }
     }

@@ -41,7 +41,7 @@ namespace XMLBHYT
         public async static Task<IEnumerable<tb_department>> getallAsync()
         {
             var client = new RestClient();
-            var request = new RestRequest( "http://192.168.20.115:88/dep",  Method.Get);
+            var request = new RestRequest( $"{ApplicationConfigs.getApplicationConfig("Api115")}/dep",  Method.Get);
             var response = await client.ExecuteAsync(request);
             if (response.Content == null)
             {

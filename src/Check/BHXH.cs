@@ -24,7 +24,7 @@ namespace XMLBHYT.Check
         public CL_Token getTocken()
         {
             var client = new RestClient();
-            var request = new RestRequest("https://egw.baohiemxahoi.gov.vn/api/token/take", Method.Post);
+            var request = new RestRequest($"{ApplicationConfigs.getApplicationConfig("Egw")}/api/token/take", Method.Post);
             request.AddHeader("Content-Type", "application/json");
 
             string json = JsonConvert.SerializeObject(account);
@@ -52,7 +52,7 @@ namespace XMLBHYT.Check
                 var client = new RestClient();
                 // Credentials and tokens travel in the query string as well as in the token
                 // request body.
-                var request = new RestRequest("https://egw.baohiemxahoi.gov.vn/api/egw/KQNhanLichSuKCB2024?token=" + token.APIKey.access_token + "&id_token=" + token.APIKey.id_token + "&username=" + account.username + "&password=" + account.password, Method.Post);
+                var request = new RestRequest($"{ApplicationConfigs.getApplicationConfig("Egw")}/api/egw/KQNhanLichSuKCB2024?token=" + token.APIKey.access_token + "&id_token=" + token.APIKey.id_token + "&username=" + account.username + "&password=" + account.password, Method.Post);
                 request.AddHeader("Content-Type", "application/json");
 
                 string json = JsonConvert.SerializeObject(_the);
