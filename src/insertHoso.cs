@@ -59,11 +59,13 @@ namespace XMLBHYT
     
         public static string[] ehcttdvkts { get; set; }
         /// <summary>
-        /// Copies the single check-in entry field by field. DSACH_TRANG_THAI_KCB must be non-null.
+        /// Copies the single check-in entry field by field; MA_LK is also the patientrecordid under
+        /// which doTheard files its failures. DSACH_TRANG_THAI_KCB must be non-null.
         /// </summary>
         public void xml0(CHI_TIEU_TRANG_THAI_KCB kcb)
         {
             var rs = kcb.DSACH_TRANG_THAI_KCB.TRANG_THAI_KCB;
+            this.patientrecordid = rs.MA_LK;
             this.xml0checkinma_lk = rs.MA_LK;
             this.xml0checkinstt = rs.STT;
             this.xml0checkinma_bn = rs.MA_BN;
