@@ -52,7 +52,7 @@ namespace XMLBHYT.Tests
             return records;
         }
 
-        static tb_conditionxml AddRule(int type, string value, string error)
+        internal static tb_conditionxml AddRule(int type, string value, string error)
         {
             using var db = dcxml.Connect();
             db.Execute("INSERT INTO tb_conditionxml(conditionxmltypeid, conditionxmlvalue, conditionxmlerror) VALUES (@type, @value, @error);", new { type = new[] { type }, value, error });

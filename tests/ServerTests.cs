@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Windows;
-using Dapper;
 using Newtonsoft.Json;
 using RestSharp;
 using Xunit;
@@ -58,9 +57,7 @@ namespace XMLBHYT.Tests
         [Fact]
         public void TheEhcCheckRunsTheRulesOfType3OnTheRecordsOfTheServer()
         {
-            using (var db = dcxml.Connect())
-                db.Execute("INSERT INTO tb_conditionxml(conditionxmltypeid, conditionxmlvalue, conditionxmlerror) VALUES ('{3}', 'num(xml3dvktso_luongs) 0 >', 'Số lượng DVKT bằng 0');");
-            var ConditionEhcs = tb_conditionxml.getallAsync().Result.Where(x => x.conditionxmltypeid.Contains(3) && x.conditionxmlenable == true);
+            var ConditionEhcs = new[] { ClaimFileTests.AddRule(3, "num(xml3dvktso_luongs) 0 >", "Số lượng DVKT bằng 0") };
             // As doCheckEhc does.
             string khoa = "0", datefrom = "202412010000", dateto = "202412312359";
             String sec = Crypt.Crc16Ccitt($"{khoa}{datefrom}{dateto}");
