@@ -117,6 +117,7 @@ namespace XMLBHYT.Tests
             tb_checkedxml failure = Assert.Single(failures);
             Assert.Equal("HS0002", failure.patientrecordid);
             tb_checkedxml stored = tb_checkedxml.selectToday().Single(x => x.checkedxmlid == failure.checkedxmlid);
+            Assert.True(stored.keyid > 0);
             Assert.Equal(failure.keyid, stored.keyid);
             Assert.Equal(rule.conditionxmlid, stored.conditionxmlid);
             Assert.Equal("Tổng chi bằng 0", stored.conditionxmlerror);
