@@ -101,7 +101,7 @@ namespace XMLBHYT.Tests
         }
 
         [Fact]
-        public void ACardWhoseNameDatesOrStayDifferFails()
+        public void ACardWhoseNameDatesOrStayDifferOrThatIsUnknownFails()
         {
             Assert.False(Check(Card(ho_ten: "Nguyễn Văn Anh"), CheckThe, out string notifi));
             Assert.StartsWith("Sai họ tên XML: Nguyễn Văn Anh, Thẻ: Nguyễn Văn An; ", notifi);
@@ -109,12 +109,7 @@ namespace XMLBHYT.Tests
             Assert.StartsWith("Sai giá trị thẻ đến XML: 20251231, Thẻ: 31/12/2024; ", notifi);
             Assert.False(Check(Card(ngay_vao: "202411030800"), CheckThe, out notifi));
             Assert.StartsWith("Trùng thời gian điều trị XML: 202411030800, Cổng: Ngày vào 202411010800 - Ngày ra 202411051000; ", notifi);
-        }
-
-        [Fact]
-        public void AnUnknownCardFails()
-        {
-            Assert.False(Check(Card(ma_the: "HC4404000000000"), CheckThe, out string notifi));
+            Assert.False(Check(Card(ma_the: "HC4404000000000"), CheckThe, out notifi));
             Assert.Equal("maKetQua: 010, ghi chú: Mã thẻ không đúng; ", notifi);
         }
 
