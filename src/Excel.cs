@@ -119,14 +119,16 @@ namespace XMLBHYT
         }
 
         /// <summary>
-        /// Writes a boxed value using the cell type matching its runtime type. val must not be
-        /// null, because GetType is called on it.
+        /// Writes a boxed value using the cell type matching its runtime type; a null value leaves
+        /// the cell empty.
         /// </summary>
         public static void setCellValue(ICell cell, Object val)
         {
-            System.TypeCode typeCode = Type.GetTypeCode(val.GetType());
+            System.TypeCode typeCode = Type.GetTypeCode(val?.GetType());
             switch (typeCode)
             {
+                case System.TypeCode.Empty:
+                    break;
                 case System.TypeCode.Decimal:
                     // Decimal is narrowed to double, so digits beyond double precision are lost.
                     cell.SetCellValue((double)(decimal)val);
