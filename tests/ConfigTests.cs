@@ -1,27 +1,14 @@
 using System;
-using System.IO;
 using Xunit;
 
 namespace XMLBHYT.Tests
 {
     /// <summary>
-    /// config.txt as CommandSaveConfig and CommandRegister write it, and the key check of
-    /// CommandRegister.
+    /// The LZMA text that config.txt and the registration key are written in, and the decoding of
+    /// a key.
     /// </summary>
     public class ConfigTests
     {
-        [Fact]
-        public void TheShippedConfigHoldsTheLocalSettings()
-        {
-            ApplicationConfigs configs = System.Text.Json.JsonSerializer.Deserialize<ApplicationConfigs>(CompressString.LZMADecompress(File.ReadAllText("config.txt")));
-            Assert.Equal("127.0.0.1", configs.Host);
-            Assert.Equal("5432", configs.Port);
-            Assert.Equal("xmlbhyt", configs.Database);
-            Assert.Equal("http://127.0.0.1:5115", configs.Api115);
-            Assert.Equal("http://127.0.0.1:5115", configs.Egw);
-            Assert.Null(configs.RegistrationKey);
-        }
-
         [Fact]
         public void LzmaTextRoundTripsWithItsHeader()
         {

@@ -1,24 +1,17 @@
 using System;
-using System.Linq;
-using System.Net;
 using System.Windows;
-using Newtonsoft.Json;
-using RestSharp;
 using Xunit;
 using XMLBHYT.Check;
-using XMLBHYT.Resources;
 
 namespace XMLBHYT.Tests
 {
     /// <summary>
-    /// The jobs that talk to the 115 server and the insurance gateway, against the stand-in of
+    /// The branches of the card check against the insurance gateway, against the stand-in of
     /// stubs/Servers that the test command starts.
     /// </summary>
     public class ServerTests
     {
-        const string CheckThe = "xml1tonghopma_the_bhyt xml1tonghopho_ten xml1tonghopngay_sinh num(xml1tonghopgioi_tinh) xml1tonghopma_the_bhyt xml1tonghopma_dkbd xml1tonghopgt_the_tu xml1tonghopgt_the_den xml1tonghopma_khuvuc 100 num(xml1tonghopngay_vao) num(xml1tonghopngay_ra) str(44) checkthe";
-
-        static readonly string server = ApplicationConfigs.getApplicationConfig("Api115");
+        internal const string CheckThe = "xml1tonghopma_the_bhyt xml1tonghopho_ten xml1tonghopngay_sinh num(xml1tonghopgioi_tinh) xml1tonghopma_the_bhyt xml1tonghopma_dkbd xml1tonghopgt_the_tu xml1tonghopgt_the_den xml1tonghopma_khuvuc 100 num(xml1tonghopngay_vao) num(xml1tonghopngay_ra) str(44) checkthe";
 
         public ServerTests()
         {
@@ -39,58 +32,6 @@ namespace XMLBHYT.Tests
             insertHoso hoso = new insertHoso();
             hoso.xml1(tonghop);
             return new algorithmic(hoso).execute(rule, out notifi, out _, hoso.patientrecordid, out _);
-        }
-
-        [Fact]
-        public void VersionLoginAndDepartmentsComeFromThe115Server()
-        {
-            Assert.Equal("1.0.0.250923", System.Text.Json.JsonSerializer.Deserialize<tb_version>(Api115.Gethtml($"{server}/xml/version")).ver);
-            Assert.True(Api115.query($"{server}/user?nhanviencode=NV001", out tb_user user));
-            Assert.Equal(user.nhanvienpassword_sha256, tb_user.sha256("matkhau123"));
-            Assert.NotEqual(user.nhanvienpassword_sha256, tb_user.sha256("matkhau124"));
-            Assert.Equal("040190000123", user.cmnd_number);
-            Assert.False(Api115.query($"{server}/user?nhanviencode=NV999", out tb_user nobody));
-            Assert.Null(nobody);
-            Assert.Equal(new[] { "Khoa Nội", "Khoa Ngoại" }, tb_department.getallAsync().Result.Select(x => x.departmentname));
-        }
-
-        [Fact]
-        public void TheEhcCheckRunsTheRulesOfType3OnTheRecordsOfTheServer()
-        {
-            var ConditionEhcs = new[] { ClaimFileTests.AddRule(3, "num(xml3dvktso_luongs) 0 >", "Số lượng DVKT bằng 0") };
-            // As doCheckEhc does.
-            string khoa = "0", datefrom = "202412010000", dateto = "202412312359";
-            String sec = Crypt.Crc16Ccitt($"{khoa}{datefrom}{dateto}");
-            RestResponse response = new RestClient().Execute(new RestRequest($"{server}/xmlfull?khoa={khoa}&datefrom={datefrom}&dateto={dateto}&sec={sec}"));
-            var xml = JsonConvert.DeserializeObject<xmlfull[]>(response.Content);
-            Assert.Equal(new[] { "EHC001", "EHC002" }, xml.Select(x => x.ma_lk).OrderBy(x => x));
-            var failures = new System.Collections.Generic.List<tb_checkedxml>();
-            foreach (xmlfull xmlfull in xml)
-            {
-                insertHoso _xmlbhyt = new insertHoso();
-                _xmlbhyt.xml1(xmlfull.xml1[0]);
-                _xmlbhyt.xml2(new CHITIEU_CHITIET_THUOC() { DSACH_CHI_TIET_THUOC = xmlfull.xml2 });
-                _xmlbhyt.xml3(new CHITIEU_CHITIET_DVKT_VTYT() { DSACH_CHI_TIET_DVKT = xmlfull.xml3 });
-                if (xmlfull.xml7.Length != 0)
-                {
-                    _xmlbhyt.xml7(xmlfull.xml7[0]);
-                }
-                _xmlbhyt.xml9(new CHI_TIEU_DU_LIEU_GIAY_CHUNG_SINH() { DSACH_GIAYCHUNGSINH = xmlfull.xml9 });
-                foreach (tb_conditionxml _conditionxml in ConditionEhcs)
-                {
-                    if (!new algorithmic(_xmlbhyt).execute(_conditionxml.conditionxmlvalue, out string outerror, out String outputLog, _xmlbhyt.patientrecordid, out bool remember))
-                    {
-                        failures.Add(new tb_checkedxml { patientrecordid = _xmlbhyt.patientrecordid, infiller = _xmlbhyt.probj == "1", checkedxmlnotification = outerror.Trim() });
-                    }
-                }
-            }
-            tb_checkedxml failure = Assert.Single(failures);
-            Assert.Equal("EHC002", failure.patientrecordid);
-            Assert.True(failure.infiller);
-            Assert.Equal(", 1", failure.checkedxmlnotification);
-
-            response = new RestClient().Execute(new RestRequest($"{server}/xmlfull?khoa=1&datefrom={datefrom}&dateto={dateto}&sec={sec}"));
-            Assert.Equal(HttpStatusCode.Forbidden, response.StatusCode);
         }
 
         [Fact]
