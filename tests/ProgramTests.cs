@@ -11,7 +11,6 @@ using System.Xml.Linq;
 using Dapper;
 using NPOI.SS.UserModel;
 using Xunit;
-using MessageBox = System.Windows.MessageBox;
 
 namespace XMLBHYT.Tests
 {
