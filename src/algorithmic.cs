@@ -525,7 +525,7 @@ namespace XMLBHYT
                             break;
                         }
                     case "!na":
-                        if (MyStack.Count > 0)
+                        if (MyStack.Count > 1)
                         {
                             bool re_notnull_arrange = true;
                             List<int> index_remember_not_null_arrange = new List<int>();
@@ -559,7 +559,7 @@ namespace XMLBHYT
                             break;
                         }
                     case "==":
-                        if (MyStack.Count > 0)
+                        if (MyStack.Count > 1)
                         {
                             bool re_equal = true;
                             List<int> index_remember_equal = new List<int>();
@@ -1664,7 +1664,7 @@ namespace XMLBHYT
                                                 re = false;
                                                 notifi = $"Thẻ tạm ngày sinh: {ngaysinh_intestment}, gt thẻ từ: {giatrithetu_intestment}; " + notifi;
                                             }
-                                            if (ngaydieutriden.ToString() != giatritheden_intestment)
+                                            if (ngaydieutriden.ToString().Substring(0, 8) != giatritheden_intestment)
                                             {
                                                 re = false;
                                                 notifi = $"Thẻ tạm ngày ra viện: {ngaydieutriden}, gt thẻ đến: {giatritheden_intestment}; " + notifi;
@@ -1872,16 +1872,17 @@ namespace XMLBHYT
                             {
                                 string[] item2_cv = (string[])item2;
                                 var item1_cv = (string)item1;
+                                bool re_contains = true;
                                 foreach (var item_cv in item2_cv)
                                 {
                                     if (item_cv.Contains(item1_cv))
                                     {
                                         notifi += item_cv;
-                                        MyStack.Push(false);
+                                        re_contains = false;
                                         break;
                                     }
                                 }
-                                MyStack.Push(true);
+                                MyStack.Push(re_contains);
                                 break;
                             }
                             break;
@@ -2015,7 +2016,7 @@ namespace XMLBHYT
                         var re = dem.First().GetValue(hoso);
                         if (re == null)
                         {
-                            return 0;
+                            return 0m;
                         }
                         if (re.GetType() == typeof(string))
                         {
@@ -2027,7 +2028,7 @@ namespace XMLBHYT
                         if (re.GetType() == typeof(string[]))
                         {
 
-                            var re_cv = (string[])re;
+                            var re_cv = (string[])((string[])re).Clone();
                             for (int i = 0; i < re_cv.Length; i++)
                             {
                                 if (string.IsNullOrWhiteSpace(re_cv[i])) re_cv[i] = "0";
@@ -2092,7 +2093,7 @@ namespace XMLBHYT
                         }
                         if (re.GetType() == typeof(string[]))
                         {
-                            return (string[])re;
+                            return ((string[])re).Clone();
                         }
                         return null;
                     }

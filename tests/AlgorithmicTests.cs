@@ -43,6 +43,8 @@ namespace XMLBHYT.Tests
             Assert.True(Run("num(xml2thuocso_luongs) arn(10,14) =="));
             Assert.False(Run("num(xml2thuocso_luongs) arn(10,15) ==", out notifi));
             Assert.Equal(", 2", notifi);
+            // An empty field counts as 0.
+            Assert.False(Run("num(xml1tonghopt_bntt) 0 >"));
         }
 
         [Fact]
@@ -58,6 +60,22 @@ namespace XMLBHYT.Tests
             Assert.True(Run("xml2thuocma_thuocs str(^40\\.) reg"));
             Assert.False(Run("xml2thuocma_thuocs str(^40\\.1) reg", out notifi));
             Assert.Equal(", 2 - 40.28", notifi);
+            Assert.True(Run("xml2thuocma_thuocs str(99) contains"));
+            Assert.True(Run("xml2thuocma_thuocs str(40.1) contains !", out notifi));
+            Assert.Equal("40.17", notifi);
+        }
+
+        [Fact]
+        public void ARuleLeavesTheRecordAsItWas()
+        {
+            insertHoso record = Record();
+            record.xml2thuocso_luongs[1] = "";
+            var rules = new algorithmic(record);
+            rules.execute("0 2 xml2thuocma_thuocs substring", out _, out _, "HS0001", out _);
+            Assert.True(rules.execute("num(xml2thuocso_luongs) 0 >=", out _, out _, "HS0001", out _));
+            Assert.Equal(new[] { "40.17", "40.28" }, record.xml2thuocma_thuocs);
+            Assert.False(rules.execute("xml2thuocso_luongs !nu", out string notifi, out _, "HS0001", out _));
+            Assert.Equal(", 2", notifi);
         }
 
         [Fact]
@@ -86,6 +104,7 @@ namespace XMLBHYT.Tests
             Assert.False(Date.tryConvertDatetime("31/04/2024", out _));
             Assert.False(Date.tryConvertDatetime("01/01/2008", out _));
             Assert.False(Date.tryConvertDatetime("2024-01-01", out _));
+            Assert.False(Date.tryConvertDatetime("01/01/2024", out _, "24:00"));
             Assert.Equal("29B1", Crypt.Crc16Ccitt("123456789"));
             Assert.Equal("Nguyen Van duc", "Nguyễn Văn Đức".ConvertToVietnameseString());
         }

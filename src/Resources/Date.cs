@@ -110,8 +110,8 @@ namespace XMLBHYT.Resources
                     if (s2.Count() != 2) return false;
                     else
                     {
-                        // Non-numeric hour or minute falls back to zero, but an out-of-range
-                        // number reaches the DateTime constructor and throws.
+                        // Non-numeric hour or minute falls back to zero; an out-of-range number
+                        // returns false.
                         if (!int.TryParse(s2[0],out int hour))
                         {
                             hour = 0;
@@ -122,6 +122,7 @@ namespace XMLBHYT.Resources
                         }
 
 
+                        if (hour < 0 || hour > 23 || minute < 0 || minute > 59) return false;
                         date = new DateTime(year, month, day, hour, minute, 0);
                             return true;
                     }
