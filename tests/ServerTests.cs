@@ -39,10 +39,17 @@ namespace XMLBHYT.Tests
         {
             Assert.True(Check(Card(), CheckThe, out string notifi));
             Assert.Equal("maKetQua: 000, ghi chú: Thẻ hợp lệ; ", notifi);
+            // 130: the card of a newborn, valid from the birth to the discharge day.
+            var newborn = new TONG_HOP
+            {
+                MA_LK = "TE0002", MA_THE_BHYT = "TE1444400001111", HO_TEN = "Lê Văn Nam", NGAY_SINH = "202411050000", GIOI_TINH = "1", MA_DKBD = "40021",
+                GT_THE_TU = "20241105", GT_THE_DEN = "20241110", NGAY_VAO = "202411050800", NGAY_RA = "202411100900",
+            };
+            Assert.True(Check(newborn, CheckThe, out notifi), notifi);
         }
 
         [Fact]
-        public void ACardWhoseNameDatesOrStayDifferOrThatIsUnknownFails()
+        public void ACardWhoseNameDatesOrStayDifferOrThatIsUnknownOrUncheckedFails()
         {
             Assert.False(Check(Card(ho_ten: "Nguyễn Văn Anh"), CheckThe, out string notifi));
             Assert.StartsWith("Sai họ tên XML: Nguyễn Văn Anh, Thẻ: Nguyễn Văn An; ", notifi);
@@ -52,10 +59,21 @@ namespace XMLBHYT.Tests
             Assert.StartsWith("Trùng thời gian điều trị XML: 202411030800, Cổng: Ngày vào 202411010800 - Ngày ra 202411051000; ", notifi);
             Assert.False(Check(Card(ma_the: "HC4404000000000"), CheckThe, out notifi));
             Assert.Equal("maKetQua: 010, ghi chú: Mã thẻ không đúng; ", notifi);
+            object egw = Application.Current.Properties["Egw"];
+            Application.Current.Properties["Egw"] = "http://127.0.0.1:9";
+            try
+            {
+                Assert.False(Check(Card(), CheckThe, out notifi));
+                Assert.Equal("maKetQua: -1, ghi chú: Không kiểm tra được thẻ; ", notifi);
+            }
+            finally
+            {
+                Application.Current.Properties["Egw"] = egw;
+            }
         }
 
         [Fact]
-        public void AStaleTokenIsRenewed()
+        public void AStaleTokenIsRenewedAndARefusedAccountChecksNoCard()
         {
             var bh = new BHXH("USERNAME", "PASSWORD", "Trần Thị Bình", "040190000123");
             Assert.Equal("200", bh.token.maKetQua);
@@ -64,6 +82,8 @@ namespace XMLBHYT.Tests
             Assert.Equal("000", kq.maKetQua);
             Assert.Equal("31/12/2024", kq.gtTheDen);
             Assert.NotEqual("stale", bh.token.APIKey.access_token);
+            // A refused account gets no token: the card is reported unchecked.
+            Assert.Equal("-1", new BHXH("", "", "Trần Thị Bình", "040190000123").checkThe(new CL_Thongtinthe { maThe = "HC4404012345678" }).maKetQua);
         }
 
         [Fact]

@@ -31,8 +31,9 @@ namespace XMLBHYT.Check
 
             request.AddStringBody(json, DataFormat.Json);
             RestResponse response = client.Execute(request);
-            // A null body yields a null token, and checkThe then fails when reading APIKey.
-            return JsonConvert.DeserializeObject<CL_Token>(response.Content);
+            // No body (the gateway was not reached) yields no token, and a refused account a token
+            // without APIKey; checkThe then sends none and retries.
+            return response.Content == null ? null : JsonConvert.DeserializeObject<CL_Token>(response.Content);
         }
         /// <summary>
         /// Recursive retry: solan counts attempts, and the third retry returns a "-1" result
@@ -52,7 +53,7 @@ namespace XMLBHYT.Check
                 var client = new RestClient();
                 // Credentials and tokens travel in the query string as well as in the token
                 // request body.
-                var request = new RestRequest($"{ApplicationConfigs.getApplicationConfig("Egw")}/api/egw/KQNhanLichSuKCB2024?token=" + token.APIKey.access_token + "&id_token=" + token.APIKey.id_token + "&username=" + account.username + "&password=" + account.password, Method.Post);
+                var request = new RestRequest($"{ApplicationConfigs.getApplicationConfig("Egw")}/api/egw/KQNhanLichSuKCB2024?token=" + token?.APIKey?.access_token + "&id_token=" + token?.APIKey?.id_token + "&username=" + account.username + "&password=" + account.password, Method.Post);
                 request.AddHeader("Content-Type", "application/json");
 
                 string json = JsonConvert.SerializeObject(_the);

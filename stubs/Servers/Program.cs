@@ -54,9 +54,10 @@ app.MapPost("/api/egw/KQNhanLichSuKCB2024", (string token, string id_token, Json
     var card = Load("cards.json").AsArray().FirstOrDefault(x => (string)x["maThe"] == (string)thongtinthe["maThe"]);
     if (card == null)
         return Results.Json(new { maKetQua = "010", ghiChu = "Mã thẻ không đúng" });
+    // A card whose data give no result code is a valid one.
     var result = card.DeepClone().AsObject();
-    result["maKetQua"] = "000";
-    result["ghiChu"] = "Thẻ hợp lệ";
+    result["maKetQua"] ??= "000";
+    result["ghiChu"] ??= "Thẻ hợp lệ";
     return Results.Json(result);
 });
 
