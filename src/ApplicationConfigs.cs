@@ -27,6 +27,10 @@ namespace XMLBHYT
         /// The insurance portal that getDanhMucBHYT opens.
         /// </summary>
         public string Portal { get; set; } = "https://203.0.113.10/";
+        /// <summary>
+        /// The connection string of the billing database that gethoadon reads.
+        /// </summary>
+        public string HoaDon { get; set; }
 
         /// <summary>
         /// The setting of that name, or null when it is not set.

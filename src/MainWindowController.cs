@@ -94,7 +94,7 @@ namespace XMLBHYT
         {
             String info = Api115.Gethtml($"{ApplicationConfigs.getApplicationConfig("Api115")}/xml/version");
             tb_version tb_version = System.Text.Json.JsonSerializer.Deserialize<tb_version>(info);
-            if (tb_version.ver != "1.0.0.250923") { MessageBox.Show("Cập nhật bản mới"); Application.Current.Shutdown(); }
+            if (tb_version.ver != "1.0.0.250923") { MessageBox.Show("Cập nhật bản mới"); Application.Current.Shutdown(); return; }
             this._timer = new DispatcherTimer();
             this._timer.Interval = TimeSpan.FromSeconds(60);
             this._timer.Tick += _timer_Tick;
@@ -102,14 +102,14 @@ namespace XMLBHYT
             windowLogin.ShowDialog();
             if (!WPFHelper.IsInDesignMode)
             {
-                var task = Task.Factory.StartNew(InitialStart);
+                var task = Task.Factory.StartNew(InitialStart).Unwrap();
                 task.ContinueWith(t =>
                 {
                     MessageBox.Show(t.Exception.InnerException.Message);
                 }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
-        async void InitialStart()
+        async Task InitialStart()
         {
             try
             {
@@ -187,6 +187,7 @@ namespace XMLBHYT
             CurrentTime = DateTime.Now.ToString();
             var task = Task.Factory.StartNew(() =>
             {
+                if (this.State != StateEnum.Idle) return;
                 try
                 {
                     if (this.State == StateEnum.Idle)
@@ -1209,7 +1210,7 @@ namespace XMLBHYT
 
         public String gethoadon()
         {
-            using (var con = new Npgsql.NpgsqlConnection("User ID=postgres;Password=YOUR_PASSWORD;Host=192.168.0.68;Port=5432;Database=medicinetest;Pooling=false"))
+            using (var con = new Npgsql.NpgsqlConnection(ApplicationConfigs.getApplicationConfig("HoaDon")))
             {
                 var sql = "select billtypeid, billid from tb_bill where billtypeid = @types order by billid desc limit 10 ;";
                 var programNameList = Dapper.SqlMapper.Query(con, sql, new { types = 1 });
@@ -1367,6 +1368,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                         _xmlbhyt.xml1(xx);  
@@ -1390,6 +1392,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml2(chitieu_chitiet_thuoc);
@@ -1412,6 +1415,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml3(chitieu_chitiet_dvkt_vtyt);
@@ -1434,6 +1438,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml4(chitieu_chitiet_dichvucanlamsang);
@@ -1456,6 +1461,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml5(chitieu_chitiet_dienbienlamsang);
@@ -1478,6 +1484,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml7(chi_tieu_du_lieu_giay_ra_vien);
@@ -1500,6 +1507,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml8(chi_tieu_du_lieu_tom_tat_ho_so_benh_an);
@@ -1522,6 +1530,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml9(chi_tieu_du_lieu_giay_chung_sinh);
@@ -1544,6 +1553,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml13(chi_tieu_giaychuyentuyen);
@@ -1566,6 +1576,7 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
+                                        _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
                                     }
                                     _xmlbhyt.xml14(chi_tieu_giayhen_khamlai);
@@ -1576,7 +1587,7 @@ namespace XMLBHYT
                                     break;
                             }
                         }
-                        if (String.IsNullOrWhiteSpace(_xmlbhyt.patientrecordid)) { MessageBox.Show("patientrecordid"); return; }
+                        if (String.IsNullOrWhiteSpace(_xmlbhyt.patientrecordid)) { MessageBox.Show("patientrecordid"); _file.bagFiles.Add(new filevalue { ktradung = false }); return; }
                         Int64 keyid = insertHoso.insert(_xmlbhyt, true);
 
                         filevalue _filevalue = new filevalue()

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -83,6 +85,40 @@ namespace XMLBHYT.Tests
         }
 
         [Fact]
+        public void AnotherVersionOnTheServerEndsTheStartBeforeTheLogin()
+        {
+            using var server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:5116/");
+            server.Start();
+            Task.Run(() =>
+            {
+                byte[] version = Encoding.UTF8.GetBytes("{\"ver\": \"1.0.0.251001\"}");
+                while (server.IsListening)
+                {
+                    HttpListenerContext context = server.GetContext();
+                    context.Response.OutputStream.Write(version);
+                    context.Response.Close();
+                }
+            });
+            program.Configure("Api115", "http://127.0.0.1:5116");
+            program.Start(loads: false);
+            Assert.Contains("Cập nhật bản mới", MessageBox.Shown);
+            Assert.True(program.ShutDown);
+            Assert.False(program.LoginShown);
+        }
+
+        [Fact]
+        public void AFailingLoadAtTheStartShowsItsError()
+        {
+            program.Configure("Database", "absent");
+            program.Start();
+            Assert.True(SpinWait.SpinUntil(() => MessageBox.Shown.Any(x => x.Contains("\"absent\" does not exist")), TimeSpan.FromSeconds(10)));
+            // Back to the shipped settings for the tests that follow.
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "config.txt"), "config.txt", true);
+            program.Start();
+        }
+
+        [Fact]
         public void TheChosenFolderIsSavedAndTheNextStartWorksThere()
         {
             program.Start();
@@ -145,6 +181,13 @@ namespace XMLBHYT.Tests
             program.Start();
             program.Press(Controller.CommandTuDong, background: false);
             Claim("hs0001.xml", FirstRecordOnly);
+            // A tick while a check runs leaves the file and the state to that check.
+            Controller.State = StateEnum.Busy;
+            Controller._timer.RaiseTick();
+            Thread.Sleep(1000);
+            Assert.Equal(StateEnum.Busy, Controller.State);
+            Assert.True(File.Exists(Path.Combine(program.Xml, "hs0001.xml")));
+            Controller.State = StateEnum.Idle;
             program.WaitIdle(Controller._timer.RaiseTick);
             Assert.True(File.Exists(Path.Combine(program.Xml, "Out", "hs0001.xml")));
             Assert.DoesNotContain("Done", MessageBox.Shown);
@@ -206,6 +249,7 @@ namespace XMLBHYT.Tests
             string excel = program.Answer("ketqua.xlsx");
             program.Press(Controller.CommandExecute);
             Assert.Equal(new[] { "", "Can't Parse XML 1", "cutxml1.xml" }, Results(excel).Select(x => new[] { x[1], x[4], x[5] }).Single());
+            Assert.True(File.Exists(Path.Combine(program.Xml, "Loi", "cutxml1.xml")));
 
             excel = program.Answer("homnay.xlsx");
             program.Press(Controller.CommandExportToday);

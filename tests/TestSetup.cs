@@ -63,6 +63,7 @@ namespace XMLBHYT.Tests
         public readonly string Folder = Directory.CreateTempSubdirectory("xmlbhyt").FullName;
         public MainWindowController Controller;
         public bool ShutDown;
+        public bool LoginShown;
         /// <summary>
         /// What the user does in a modal window other than the login.
         /// </summary>
@@ -80,7 +81,20 @@ namespace XMLBHYT.Tests
 
         public string Xml => Path.Combine(Folder, "xml");
 
-        public void Start(string nhanviencode = "NV001", string password = "matkhau123")
+        /// <summary>
+        /// Sets one setting of the program's config.txt.
+        /// </summary>
+        public void Configure(string name, string value)
+        {
+            var config = System.Text.Json.Nodes.JsonNode.Parse(CompressString.LZMADecompress(File.ReadAllText("config.txt")));
+            config[name] = value;
+            File.WriteAllText("config.txt", CompressString.LZMACompress(config.ToJsonString()));
+        }
+
+        /// <summary>
+        /// Runs the program; with loads, waits until its start has loaded and it is Idle.
+        /// </summary>
+        public void Start(string nhanviencode = "NV001", string password = "matkhau123", bool loads = true)
         {
             MessageBox.Shown.Clear();
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
@@ -88,6 +102,7 @@ namespace XMLBHYT.Tests
             {
                 if (window is WindowLogin login)
                 {
+                    LoginShown = true;
                     login.nhanviencode.Text = nhanviencode;
                     login.password.Password = password;
                     login.PressLogin();
@@ -99,7 +114,7 @@ namespace XMLBHYT.Tests
             app.InitializeComponent();
             app.Run();
             Controller = (MainWindowController)app.MainWindow.DataContext;
-            Assert.True(SpinWait.SpinUntil(() => Controller.State == StateEnum.Idle, TimeSpan.FromSeconds(60)));
+            if (loads) Assert.True(SpinWait.SpinUntil(() => Controller.State == StateEnum.Idle, TimeSpan.FromSeconds(60)));
         }
 
         /// <summary>
