@@ -46,7 +46,7 @@ namespace XMLBHYT
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true)]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class CHI_TIEU_DU_LIEU_GIAY_CHUNG_SINHDU_LIEU_GIAY_CHUNG_SINH
+    public class CHI_TIEU_DU_LIEU_GIAY_CHUNG_SINHDU_LIEU_GIAY_CHUNG_SINH : System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
         /// XmlIgnore keeps this key out of the XML in both directions. After deserialising a file

@@ -28,6 +28,15 @@ namespace XMLBHYT
         }
 
         /// <summary>
+        /// Closing the window quits the browser that the login opened.
+        /// </summary>
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+            driver?.Quit();
+        }
+
+        /// <summary>
         /// Created by the login button; every other button assumes login ran first, otherwise
         /// driver and both bags are null.
         /// </summary>
@@ -39,6 +48,7 @@ namespace XMLBHYT
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             var option = new FirefoxOptions();
+            driver?.Quit();
             driver = new FirefoxDriver(option);
             driver.Navigate().GoToUrl(ApplicationConfigs.getApplicationConfig("Portal"));
             var eles = driver.FindElements(By.XPath("//*[@id='macskcb']"));
@@ -68,14 +78,14 @@ namespace XMLBHYT
             var gvLichSu_DXDataRow0 = driver.FindElement(By.XPath($"//table[@id='{idRow.Text}']"));
             var rows = gvLichSu_DXDataRow0.FindElements(By.XPath("./tbody/tr[@class='dxgvDataRow_EIS']"));
             MessageBox.Show(rows.Count.ToString());
-            // Rows are read in parallel, so items enter the bag in no fixed order.
-            Parallel.ForEach(rows, rowsele =>
+            // Rows are read one at a time, since the driver takes one command at a time.
+            foreach (var rowsele in rows)
             {
                 IList<IWebElement> cells = rowsele.FindElements(By.XPath("./td"));
 
 
                 // Fixed positions follow the portal's column layout; cell 34 is skipped, and a row
-                // with fewer than 50 cells throws inside Parallel.ForEach.
+                // with fewer than 50 cells throws.
                 dmthuocs.Add(new tb_dm_thuoc
                 {
                     ma = cells[4].Text,
@@ -124,7 +134,7 @@ namespace XMLBHYT
                     ma_dl_che_bien = cells[48].Text,
                     tt_thau = cells[49].Text,
                 });
-            });
+            }
             MessageBox.Show($"Xong trang");
         }
 
