@@ -1,0 +1,7 @@
+namespace XMLBHYT
+{
+    public class tb_version
+    {
+        public string ver { get; set; }
+    }
+}
