@@ -115,7 +115,7 @@ namespace XMLBHYT
         public static IEnumerable<tb_checkedxml> selectToday()
         {
             string strSQL = "SELECT * FROM tb_checkedxml WHERE checkedxmldate > CURRENT_DATE ORDER BY checkedxmlid DESC";
-            if (dcxml.query(strSQL, out IEnumerable<tb_checkedxml> data, null))
+            if (dcxml.query(strSQL, out IEnumerable<tb_checkedxml> data))
                 if (data.Any()) return data;
             return Enumerable.Empty<tb_checkedxml>();
         }

@@ -215,7 +215,7 @@ namespace XMLBHYT
             {
                 // Dapper binds the @parameters by property name from the object. Renaming a
                 // property breaks the insert.
-                con.Execute(qstring, thuoc, null, null, null);
+                con.Execute(qstring, thuoc);
             }
         }
 
@@ -231,7 +231,7 @@ namespace XMLBHYT
                 // values can therefore join into the same key, for example "ab"+"c" and "a"+"bc".
                 // Keep the column order in step with whatever builds keys to compare against
                 // these.
-                return connect.Query<string>("SELECT CONCAT(ma_hc_ax,ten_thuoc,don_vi_tinh,ham_luong,ma_duong_dung_ax,dang_bao_che,tt_thau,so_dk_ax) mathuoc FROM tb_dm_thuoc;", null, null, true, null, null).ToArray();
+                return connect.Query<string>("SELECT CONCAT(ma_hc_ax,ten_thuoc,don_vi_tinh,ham_luong,ma_duong_dung_ax,dang_bao_che,tt_thau,so_dk_ax) mathuoc FROM tb_dm_thuoc;").ToArray();
             }
         }
     }

@@ -81,12 +81,12 @@ namespace XMLBHYT
             string qstring = "INSERT INTO public.tb_icdx(icdxcode, icdxname, icdxgroup, icdxmantinh, icdxgioitinh, icdxthuonggap, icdxbenhnam, icdxkhongbh, icdxngoaids, icdxchuyenkhoa, icdxmota, icdxhieuluc) VALUES(@icdxcode, @icdxname, @icdxgroup, @icdxmantinh, @icdxgioitinh, @icdxthuonggap, @icdxbenhnam, @icdxkhongbh, @icdxngoaids, @icdxchuyenkhoa, @icdxmota, @icdxhieuluc);";
             using (NpgsqlConnection con = new NpgsqlConnection(dcxml.connectString))
             {
-                con.Execute(qstring, icd, null, null, null);
+                con.Execute(qstring, icd);
             }
         }
 
         /// <summary>
-        /// Query is called with buffered=true. The rows are read into memory before the using block
+        /// Query buffers by default. The rows are read into memory before the using block
         /// disposes the connection, so the returned sequence can still be enumerated afterwards.
         /// </summary>
         public static async Task<IEnumerable<tb_icdx>> getHLAsync()
@@ -95,7 +95,7 @@ namespace XMLBHYT
             {
                 // Only codes whose icdxhieuluc is exactly 'Có' are returned. The literal must
                 // match the stored accented text.
-                return connect.Query<tb_icdx>("SELECT * FROM public.tb_icdx WHERE icdxhieuluc = 'Có';", null, null, true, null, null);
+                return connect.Query<tb_icdx>("SELECT * FROM public.tb_icdx WHERE icdxhieuluc = 'Có';");
             }
         }
     }

@@ -42,7 +42,7 @@ namespace XMLBHYT
             {
                 // Buffered, so the results stay readable after the connection closes. Rows are
                 // ordered by nhanvienid ascending.
-                return connect.Query<tb_nhanvienyte>("SELECT * FROM public.tb_nhanvienyte ORDER BY nhanvienid ASC;", null, null, true, null, null);
+                return connect.Query<tb_nhanvienyte>("SELECT * FROM public.tb_nhanvienyte ORDER BY nhanvienid ASC;");
             }
         }
 
@@ -53,7 +53,7 @@ namespace XMLBHYT
             IEnumerable<tb_nhanvienyte> read;
             // dcxml.query reports failure through its return value. On failure an empty sequence
             // is returned instead of null, so callers can enumerate the result without checking.
-            if (dcxml.query(qstring, out read, null))
+            if (dcxml.query(qstring, out read))
             {
                 return read;
             }
