@@ -1297,21 +1297,21 @@ namespace XMLBHYT
                                         {
                                             if (stackTemp[i].GetType() == typeof(decimal[]))
                                             {
-                                                var stackDeemalTemp = (decimal[])stackTemp[i];
+                                                var stackDecimalTemp = (decimal[])stackTemp[i];
                                                 var re = new decimal[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackDecimalTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
                                             if (stackTemp[i].GetType() == typeof(string[]))
                                             {
-                                                var stackDeemalTemp = (string[])stackTemp[i];
+                                                var stackStringTemp = (string[])stackTemp[i];
                                                 var re = new string[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackStringTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
@@ -1335,21 +1335,21 @@ namespace XMLBHYT
                                         {
                                             if (stackTemp[i].GetType() == typeof(decimal[]))
                                             {
-                                                var stackDeemalTemp = (decimal[])stackTemp[i];
+                                                var stackDecimalTemp = (decimal[])stackTemp[i];
                                                 var re = new decimal[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackDecimalTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
                                             if (stackTemp[i].GetType() == typeof(string[]))
                                             {
-                                                var stackDeemalTemp = (string[])stackTemp[i];
+                                                var stackStringTemp = (string[])stackTemp[i];
                                                 var re = new string[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackStringTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
@@ -1396,21 +1396,21 @@ namespace XMLBHYT
                                         {
                                             if (stackTemp[i].GetType() == typeof(decimal[]))
                                             {
-                                                var stackDeemalTemp = (decimal[])stackTemp[i];
+                                                var stackDecimalTemp = (decimal[])stackTemp[i];
                                                 var re = new decimal[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackDecimalTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
                                             if (stackTemp[i].GetType() == typeof(string[]))
                                             {
-                                                var stackDeemalTemp = (string[])stackTemp[i];
+                                                var stackStringTemp = (string[])stackTemp[i];
                                                 var re = new string[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackStringTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
@@ -1434,21 +1434,21 @@ namespace XMLBHYT
                                         {
                                             if (stackTemp[i].GetType() == typeof(decimal[]))
                                             {
-                                                var stackDeemalTemp = (decimal[])stackTemp[i];
+                                                var stackDecimalTemp = (decimal[])stackTemp[i];
                                                 var re = new decimal[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackDecimalTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
                                             if (stackTemp[i].GetType() == typeof(string[]))
                                             {
-                                                var stackDeemalTemp = (string[])stackTemp[i];
+                                                var stackStringTemp = (string[])stackTemp[i];
                                                 var re = new string[temp_index.Count];
                                                 for (int j = 0; j < temp_index.Count; j++)
                                                 {
-                                                    re[j] = stackDeemalTemp[temp_index[j]];
+                                                    re[j] = stackStringTemp[temp_index[j]];
                                                 }
                                                 MyStack.Push(re);
                                             }
@@ -1523,69 +1523,69 @@ namespace XMLBHYT
                                 ngaysinh.GetType() == typeof(string)
                                 )
                             {
-                                string mathe_intestment = (string)mathe;
-                                string hoten_intestment = (string)hoten;
-                                string ngaysinh_intestment = (string)ngaysinh;
-                                decimal gioitinh_intestment = (decimal)gioitinh;
-                                string sothe_intestment = (string)sothe;
-                                string madkbd_intestment = (string)madkbd;
-                                string giatrithetu_intestment = (string)giatrithetu;
-                                string giatritheden_intestment = (string)giatritheden;
-                                string makv_intestment = (string)makv;
-                                decimal tyle_intestment = 0;
-                                if (tyle != null) tyle_intestment = (decimal)tyle;
+                                string mathe_value = (string)mathe;
+                                string hoten_value = (string)hoten;
+                                string ngaysinh_value = (string)ngaysinh;
+                                decimal gioitinh_value = (decimal)gioitinh;
+                                string sothe_value = (string)sothe;
+                                string madkbd_value = (string)madkbd;
+                                string giatrithetu_value = (string)giatrithetu;
+                                string giatritheden_value = (string)giatritheden;
+                                string makv_value = (string)makv;
+                                decimal tyle_value = 0;
+                                if (tyle != null) tyle_value = (decimal)tyle;
                                 decimal ngaydieutritu = (decimal)ngayvao;
                                 decimal ngaydieutriden = (decimal)ngayra;
-                                string matinh_intestment = (string)matinh;
-                                if (mathe_intestment.Contains(";"))
+                                string matinh_value = (string)matinh;
+                                if (mathe_value.Contains(";"))
                                 {
                                     re = false;
-                                    notifi = $"Nhiều thẻ mã thẻ: {mathe_intestment}, gt thẻ từ: {giatrithetu_intestment}, gt thẻ đến {giatritheden_intestment}; " + notifi;
+                                    notifi = $"Nhiều thẻ mã thẻ: {mathe_value}, gt thẻ từ: {giatrithetu_value}, gt thẻ đến {giatritheden_value}; " + notifi;
                                 }
-                                else if (madkbd_intestment.EndsWith("000"))
+                                else if (madkbd_value.EndsWith("000"))
                                 {
-                                    if (ngaydieutritu.ToString().Substring(0, 8) != giatrithetu_intestment)
+                                    if (ngaydieutritu.ToString().Substring(0, 8) != giatrithetu_value)
                                     {
                                         re = false;
-                                        notifi = string.Format("Thẻ tạm ngày vào: {0}, gt thẻ từ: {1}; ", ngaydieutritu, giatrithetu_intestment) + notifi;
+                                        notifi = string.Format("Thẻ tạm ngày vào: {0}, gt thẻ từ: {1}; ", ngaydieutritu, giatrithetu_value) + notifi;
                                     }
-                                    if (ngaydieutriden.ToString().Substring(0, 8) != giatritheden_intestment)
+                                    if (ngaydieutriden.ToString().Substring(0, 8) != giatritheden_value)
                                     {
                                         re = false;
-                                        notifi = $"Thẻ tạm ngày ra viện: {ngaydieutriden}, gt thẻ đến: {giatritheden_intestment}; " + notifi;
+                                        notifi = $"Thẻ tạm ngày ra viện: {ngaydieutriden}, gt thẻ đến: {giatritheden_value}; " + notifi;
                                     }
-                                    if (mathe_intestment.Substring(3, 2) != matinh_intestment)
+                                    if (mathe_value.Substring(3, 2) != matinh_value)
                                     {
                                         re = false;
-                                        notifi = $"Thẻ tạm sai tỉnh: {mathe_intestment}, tỉnh: {matinh_intestment}; " + notifi;
+                                        notifi = $"Thẻ tạm sai tỉnh: {mathe_value}, tỉnh: {matinh_value}; " + notifi;
                                     }
-                                    var check_treemporarily = tb_thetam.getTheTam(mathe_intestment.Substring(5));
-                                    if (check_treemporarily != null)
+                                    var check_temporarily = tb_thetam.getTheTam(mathe_value.Substring(5));
+                                    if (check_temporarily != null)
                                     {
-                                        if (check_treemporarily.ho_ten.ToLower() != hoten_intestment.ToLower())
+                                        if (check_temporarily.ho_ten.ToLower() != hoten_value.ToLower())
                                         {
                                             re = false;
-                                            notifi = $"Thẻ tạm sai họ tên: {hoten_intestment}, cổng: {check_treemporarily.ho_ten}; " + notifi;
+                                            notifi = $"Thẻ tạm sai họ tên: {hoten_value}, cổng: {check_temporarily.ho_ten}; " + notifi;
                                         }
-                                        var ngaysinh_cotruten = check_treemporarily.ngay_sinh.Substring(6, 4) + check_treemporarily.ngay_sinh.Substring(3, 2) +
-                                            check_treemporarily.ngay_sinh.Substring(0, 2);
-                                        if (ngaysinh_cotruten != ngaysinh_intestment.Substring(0, 8))
+                                        var ngaysinh_cotruten = check_temporarily.ngay_sinh.Substring(6, 4) + check_temporarily.ngay_sinh.Substring(3, 2) +
+                                            check_temporarily.ngay_sinh.Substring(0, 2);
+                                        if (ngaysinh_cotruten != ngaysinh_value.Substring(0, 8))
                                         {
                                             re = false;
-                                            notifi = $"Thẻ tạm sai ngày sinh: {ngaysinh_intestment}, cổng: {ngaysinh_cotruten}; " + notifi;
+                                            notifi = $"Thẻ tạm sai ngày sinh: {ngaysinh_value}, cổng: {ngaysinh_cotruten}; " + notifi;
                                         }
 
-                                        decimal gioitinh_cotruten = check_treemporarily.gioi_tinh == "Nam" ? 1 : 2;
-                                        if (gioitinh_cotruten != gioitinh_intestment)
+                                        decimal gioitinh_cotruten = check_temporarily.gioi_tinh == "Nam" ? 1 : 2;
+                                        if (gioitinh_cotruten != gioitinh_value)
                                         {
                                             re = false;
-                                            notifi = $"Thẻ tạm sai giới tính: {gioitinh_intestment}, cổng: {gioitinh_cotruten}; " + notifi;
+                                            notifi = $"Thẻ tạm sai giới tính: {gioitinh_value}, cổng: {gioitinh_cotruten}; " + notifi;
                                         }
                                     }
                                     else
                                     {
                                         re = false;
-                                        notifi = $"Không tìm thấy thông tin thẻ tạm {mathe_intestment}; " + notifi;
+                                        notifi = $"Không tìm thấy thông tin thẻ tạm {mathe_value}; " + notifi;
                                     }
                                 }
                                 else
@@ -1595,9 +1595,9 @@ namespace XMLBHYT
                                     var BH_NEW = new BHXH("USERNAME_PLACEHOLDER", "PASSWORD_PLACEHOLDER", hotennhieplieu, cccd);
                                     BHXH BH = BH_NEW;
                                     CL_Thongtinthe thongtinthekiemtra = new CL_Thongtinthe();
-                                    thongtinthekiemtra.maThe = mathe_intestment;
-                                    thongtinthekiemtra.hoTen = hoten_intestment.ConvertToVietnameseString();
-                                    thongtinthekiemtra.ngaySinh = ngaysinh_intestment.Substring(0, 4);
+                                    thongtinthekiemtra.maThe = mathe_value;
+                                    thongtinthekiemtra.hoTen = hoten_value.ConvertToVietnameseString();
+                                    thongtinthekiemtra.ngaySinh = ngaysinh_value.Substring(0, 4);
                                     CL_KQNhanLichSuKCB2024 re1 = BH.checkThe(thongtinthekiemtra, 0);
 
                                     notifi = $"maKetQua: {re1.maKetQua}, ghi chú: {re1.ghiChu}; ";
@@ -1607,67 +1607,67 @@ namespace XMLBHYT
                                         case "000":
                                         case "003":
                                         case "004":
-                                            if (hoten_intestment.Trim().ToLower() != re1.hoTen.Trim().ToLower())
+                                            if (hoten_value.Trim().ToLower() != re1.hoTen.Trim().ToLower())
                                             {
                                                 re = false;
-                                                notifi = $"Sai họ tên XML: {hoten_intestment}, Thẻ: {re1.hoTen}; " + notifi;
+                                                notifi = $"Sai họ tên XML: {hoten_value}, Thẻ: {re1.hoTen}; " + notifi;
                                             }
-                                            var ngaysinhthe_intestment = re1.ngaySinh.Trim().DateBH();
-                                            if (ngaysinh_intestment.Substring(0, ngaysinhthe_intestment.Length) != ngaysinhthe_intestment)
+                                            var ngaysinhthe_value = re1.ngaySinh.Trim().DateBH();
+                                            if (ngaysinh_value.Substring(0, ngaysinhthe_value.Length) != ngaysinhthe_value)
                                             {
                                                 re = false;
-                                                notifi = $"Sai ngày sinh XML: {ngaysinh_intestment}, Thẻ: {re1.ngaySinh}; " + notifi;
+                                                notifi = $"Sai ngày sinh XML: {ngaysinh_value}, Thẻ: {re1.ngaySinh}; " + notifi;
                                             }
-                                            decimal gioitinhthe_intestment = re1.gioiTinh == "Nam" ? 1 : 2;
-                                            if (gioitinh_intestment != gioitinhthe_intestment)
+                                            decimal gioitinhthe_value = re1.gioiTinh == "Nam" ? 1 : 2;
+                                            if (gioitinh_value != gioitinhthe_value)
                                             {
                                                 re = false;
-                                                notifi = $"Sai giới tính XML: {gioitinh_intestment}, Thẻ: {re1.gioiTinh}; " + notifi;
+                                                notifi = $"Sai giới tính XML: {gioitinh_value}, Thẻ: {re1.gioiTinh}; " + notifi;
                                             }
 
-                                            if (madkbd_intestment != re1.maDKBD)
+                                            if (madkbd_value != re1.maDKBD)
                                             {
                                                 re = false;
-                                                notifi = $"Sai mã ĐKBĐ XML: {madkbd_intestment}, Thẻ: {re1.maDKBD}; " + notifi;
+                                                notifi = $"Sai mã ĐKBĐ XML: {madkbd_value}, Thẻ: {re1.maDKBD}; " + notifi;
                                             }
                                             if (re1.maThe.StartsWith("TE"))
                                             {
-                                                if (giatrithetu_intestment != re1.ngaySinh.DateBH())
+                                                if (giatrithetu_value != re1.ngaySinh.DateBH())
                                                 {
                                                     re = false;
-                                                    notifi = "Sai giá trị thẻ từ XML (Thẻ TE): " + giatrithetu_intestment
+                                                    notifi = "Sai giá trị thẻ từ XML (Thẻ TE): " + giatrithetu_value
                                                         + $", Thẻ: {re1.ngaySinh}; " + notifi;
                                                 }
                                             }
                                             else
                                             {
-                                                if (giatrithetu_intestment != re1.gtTheTu.DateBH())
+                                                if (giatrithetu_value != re1.gtTheTu.DateBH())
                                                 {
                                                     re = false;
-                                                    notifi = $"Sai giá trị thẻ từ XML: {giatrithetu_intestment}, Thẻ: {re1.gtTheTu}; " + notifi;
+                                                    notifi = $"Sai giá trị thẻ từ XML: {giatrithetu_value}, Thẻ: {re1.gtTheTu}; " + notifi;
                                                 }
                                             }
-                                            if (giatritheden_intestment != re1.gtTheDen.DateBH())
+                                            if (giatritheden_value != re1.gtTheDen.DateBH())
                                             {
                                                 re = false;
-                                                notifi = $"Sai giá trị thẻ đến XML: {giatritheden_intestment}, Thẻ: {re1.gtTheDen}; " + notifi;
+                                                notifi = $"Sai giá trị thẻ đến XML: {giatritheden_value}, Thẻ: {re1.gtTheDen}; " + notifi;
                                             }
-                                            if (makv_intestment != re1.maKV)
+                                            if (makv_value != re1.maKV)
                                             {
                                                 re = false;
-                                                notifi = $"Sai mã khu vực XML: {makv_intestment}, Thẻ: {re1.maKV}; " + notifi;
+                                                notifi = $"Sai mã khu vực XML: {makv_value}, Thẻ: {re1.maKV}; " + notifi;
                                             }
                                             break;
                                         case "130":
-                                            if (ngaysinh_intestment.Substring(0, 8) != giatrithetu_intestment)
+                                            if (ngaysinh_value.Substring(0, 8) != giatrithetu_value)
                                             {
                                                 re = false;
-                                                notifi = $"Thẻ tạm ngày sinh: {ngaysinh_intestment}, gt thẻ từ: {giatrithetu_intestment}; " + notifi;
+                                                notifi = $"Thẻ tạm ngày sinh: {ngaysinh_value}, gt thẻ từ: {giatrithetu_value}; " + notifi;
                                             }
-                                            if (ngaydieutriden.ToString().Substring(0, 8) != giatritheden_intestment)
+                                            if (ngaydieutriden.ToString().Substring(0, 8) != giatritheden_value)
                                             {
                                                 re = false;
-                                                notifi = $"Thẻ tạm ngày ra viện: {ngaydieutriden}, gt thẻ đến: {giatritheden_intestment}; " + notifi;
+                                                notifi = $"Thẻ tạm ngày ra viện: {ngaydieutriden}, gt thẻ đến: {giatritheden_value}; " + notifi;
                                             }
                                             break;
                                         case "010":
