@@ -1390,7 +1390,6 @@ namespace XMLBHYT
                                         tb_checkedxml1.checkedxmlid = tb_checkedxml.insert(tb_checkedxml1, true);
                                         tb_checkedxml1.checkedxmldate = DateTime.Now;
                                         tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
-                                        tb_checkedxml1.infiller = SOHOSO_FILTERS.Contains(tb_checkedxml1.patientrecordid);
                                         this.checkxml.Add(tb_checkedxml1);
                                         _file.bagFiles.Add(new filevalue { patientrecordid = _xmlbhyt.patientrecordid, ktradung = false });
                                         return;
